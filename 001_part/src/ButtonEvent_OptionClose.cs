@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ButtonEvent_OptionClose : MonoBehaviour {
+	void OnClick(){
+		NGUITools.SetActive(GlobalEditorData.Window_Option, false);
+	}
+}

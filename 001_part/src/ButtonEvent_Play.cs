@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonEvent_Play : MonoBehaviour {
+	
+	void OnClick(){
+		
+		string lua = GlobalEditorData.ConvertSymbolsToLua();
+		
+		GlobalEditorData.HideEditor();
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class CloseApp : MonoBehaviour {
+
+	void Update () {
+		if (Input.GetKeyUp(KeyCode.Escape)){
+	        if (GlobalEditorData.PlayModeOn) {
+  				GlobalEditorData.ShowEditor();
+                Debug.Log("SWITCH EDIT MODE"); 
+			}
+			// This is checked after ShowEditor, so if ShowEditor clears PlayModeOn the same Escape
+			// press also quits.
+			if (!GlobalEditorData.PlayModeOn) {
+				Application.Quit ();
+                // Kills the process right after Quit, so the log below never runs.
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
+                Debug.Log("CLOSE APP"); 
+            }
+		}
+			
+		// Cancels a quit that is still pending, on platforms that allow it.
+		if (Input.GetKeyUp(KeyCode.Home))
+		          Application.CancelQuit ();
+	}
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class item_rotate : MonoBehaviour {
+	
+	public bool enable = true;
+	public RotateEventMode atEndEvent;
+
+	public Vector3 rotation = new Vector3(0,0,0);
+	public RotateMode rotateMode;
+	public float time = 10;
+	public iTween.EaseType timeLinecurve;
+	public iTween.LoopType loopType;
+    public float loopDelay;
+	
+	private Vector3 initialAngles = new Vector3(0,0,0);
+	private Vector3 targetAngles = new Vector3(0,0,0);
+	
+	private void Initialize(){
+		if(enable){
+		    if(atEndEvent==RotateEventMode.DESTROY){
+				if(rotateMode==RotateMode.ROTATE_BY)
+					iTween.RotateBy(gameObject, iTween.Hash("amount",rotation,"time",time, "easeType", timeLinecurve.ToString() ,"looptype",loopType,"oncomplete","RemoveObject"));
+			    if(rotateMode==RotateMode.ROTATE_FROM)
+					iTween.RotateFrom(gameObject, iTween.Hash("rotation",rotation,"time",time, "easeType", timeLinecurve.ToString() ,"looptype",loopType,"oncomplete","RemoveObject"));
+				if(rotateMode==RotateMode.ROTATE_TO)
+					iTween.RotateTo(gameObject, iTween.Hash("rotation",rotation,"time",time, "easeType", timeLinecurve.ToString() ,"looptype",loopType,"oncomplete","RemoveObject"));
+			}
+	
+			if(atEndEvent==RotateEventMode.NOTHING){
+				if(rotateMode==RotateMode.ROTATE_FROM)
+					iTween.RotateFrom(gameObject, iTween.Hash("rotation",rotation,"time",time, "easeType", timeLinecurve.ToString() ,"looptype",loopType,"delay",loopDelay));
+				if(rotateMode==RotateMode.ROTATE_TO)
+					iTween.RotateTo(gameObject, iTween.Hash("rotation",rotation,"time",time, "easeType", timeLinecurve.ToString() ,"looptype",loopType,"delay",loopDelay));
+				if(rotateMode==RotateMode.ROTATE_BY)
+					iTween.RotateBy(gameObject, iTween.Hash("amount",rotation,"time",time, "easeType", timeLinecurve.ToString() ,"looptype",loopType,"delay",loopDelay));
+			}
+		}
+		if(enable==false){
+		    // Disabling stops every iTween on this object, not only this one's rotation.
+		    iTween.Stop(gameObject);  
+		}
+	}
+	
+	 void Start () {
+		// Saves the starting pose so ReturnToStartPosition and StopOnSignal can use it later.
+		initialAngles = transform.rotation.eulerAngles;
+		targetAngles = rotation;
+		Initialize();
+	}
+	
+	void Update () {
+		
+	}
+
+	public void RemoveObject(){
+		Destroy(gameObject);
+	}
+	
+	public void StartOnSignal(){
+		// Restores the target rotation in case a return or stop replaced it with the starting
+		// angles.
+		rotation = targetAngles;
+		enable = true;
+		Initialize();
+	}
+	
+	public void ReturnToStartPosition(){
+		rotation = initialAngles;
+		Initialize();
+	}
+	
+	public void StopOnSignal(){
+		// Sets rotation, but since enable is false, Initialize only stops the tweens.
+		rotation = initialAngles;
+		enable = false;
+		Initialize();
+	}
+	
+}
