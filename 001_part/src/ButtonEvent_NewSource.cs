@@ -5,7 +5,7 @@ public class ButtonEvent_Save_SlotsWindow : MonoBehaviour {
 	public UILabel prev_lua;
 	void OnClick(){
 		GlobalEditorData.SaveToFile(GlobalEditorData.selected_slot.filename);
-		prev_lua.text = GlobalEditorData.LoadLuaPreview(GlobalEditorData.selected_slot.filename); 
+		prev_lua.text = GlobalEditorData.LoadLuaPreview(GlobalEditorData.selected_slot.name); 
 		NGUITools.SetActive(GlobalEditorData.Window_SOURCE, true);
 		NGUITools.SetActive(GlobalEditorData.Window_SLOTS, false);
 	}

@@ -8,9 +8,7 @@ public class CloseApp : MonoBehaviour {
   				GlobalEditorData.ShowEditor();
                 Debug.Log("SWITCH EDIT MODE"); 
 			}
-			// This is checked after ShowEditor, so if ShowEditor clears PlayModeOn the same Escape
-			// press also quits.
-			if (!GlobalEditorData.PlayModeOn) {
+			else {
 				Application.Quit ();
                 // Kills the process right after Quit, so the log below never runs.
                 System.Diagnostics.Process.GetCurrentProcess().Kill();

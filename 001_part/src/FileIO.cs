@@ -137,3 +137,5 @@ public class FileIO : MonoBehaviour {
 		return isDone;
 	}
 }
+
+public enum STREAMMODE { STREAMING_ASSETS, PERSISTENT_DATA, SERVER }

@@ -387,13 +387,11 @@ public class RobotCommands : MonoBehaviour {
     public void cmd_DO(DoEvent _event){
     	//Check if robot is busy
         if(busy){return;}
-	    	// busy is set before the PUT checks, so a blocked PUT leaves busy on and the script
-	    	// stuck until something clears it.
-	    	busy=true;
         if(_event==DoEvent.PUT){
 	    	//robot cant build inside other entityes
 	        if(_IsObstacle()!=false){return;}
 	        if(_IsWall()!=false){return;}
+	    	busy=true;
 	        //build wall(Crate)
 	        Vector3 pos = robot.transform.position+robot.transform.forward;
 	        // The crate spawns 1.15 below the next cell and rises 1.0 into place, ending 0.15
@@ -588,3 +586,9 @@ public class RobotCommands : MonoBehaviour {
         robot.transform.rotation = addQ;    
   }
 }
+
+public enum SeeEvent { OBSTACLE, WALL, RED, GREEN, BLUE }
+public enum CompasDirection { NORTH, EAST, SOUTH, WEST }
+public enum TurnDirection { LEFT, RIGHT }
+public enum DoEvent { PUT, TAKE }
+public enum PaintEvent { PENDOWN, PENUP, COLOR_CLEAR, COLOR_BLACK, COLOR_BLUE, COLOR_GREEN, COLOR_RED, COLOR_WHITE }

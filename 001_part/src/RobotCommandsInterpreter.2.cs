@@ -3,7 +3,7 @@ using KopiLua;
 
 [RequireComponent(typeof(RobotCommands))]
 [RequireComponent(typeof(FileIO))]
-public class RobotCommandsInterpreter : LuaEngine {
+public partial class RobotCommandsInterpreter : LuaEngine {
 	public UILabel console;
 	public UILabel errorConsole;
 	public UISprite programStateIcon;
@@ -504,7 +504,7 @@ public class RobotCommandsInterpreter : LuaEngine {
 		if(p == 4 ){ commands.cmd_PEN(PaintEvent.COLOR_RED); WriteConsole("Pen(RED)");}
 		if(p == 6 ){ commands.cmd_PEN(PaintEvent.COLOR_BLUE); WriteConsole("Pen(BLUE)");}
 		if(p == 5 ){ commands.cmd_PEN(PaintEvent.COLOR_GREEN); WriteConsole("Pen(GREEN)");}
-		if(p == 7 ){ commands.cmd_PEN(PaintEvent.COLOR_BLACK); WriteConsole("Pen(CLEAR)");}
+		if(p == 7 ){ commands.cmd_PEN(PaintEvent.COLOR_CLEAR); WriteConsole("Pen(CLEAR)");}
 	}
 
 
@@ -550,5 +550,9 @@ public class RobotCommandsInterpreter : LuaEngine {
 	
 	void SetResetScene(bool state){ 
 		GlobalEditorData.reset_scene=state; 
+	}
+	
+	void SetCameraOnRobot(bool state){ 
+		GlobalEditorData.cb_camera=state; 
 	}
 }

@@ -77,3 +77,6 @@ public class item_rotate : MonoBehaviour {
 	}
 	
 }
+
+public enum RotateEventMode { DESTROY, NOTHING }
+public enum RotateMode { ROTATE_BY, ROTATE_FROM, ROTATE_TO }

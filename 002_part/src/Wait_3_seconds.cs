@@ -3,6 +3,10 @@ using UnityEngine;
 [Serializable]
 public partial class Wait_3_seconds : MonoBehaviour
 {
+    public float wait_seconds;
+    private int current_time;
+    public string scene_name;
+
     public Wait_3_seconds()
     {
         this.wait_seconds = 3f;
