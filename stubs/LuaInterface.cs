@@ -46,7 +46,7 @@ namespace LuaInterface
 
 		public LuaFunction GetFunction(string name)
 		{
-			return lua.GetFunction(name) == null ? null : new LuaFunction(this, name);
+			return lua[name] is NLua.LuaFunction ? new LuaFunction(this, name) : null;
 		}
 
 		/// <summary>Calls what lies on top of the stack, with no arguments and no results.</summary>
