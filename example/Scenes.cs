@@ -8,7 +8,7 @@ public static class Scenes
 		"MoveForward()", "MoveBackward()", "Left()", "Right()", "Put()", "Take()", "PenDown()", "PenUp()",
 		"IsWall()", "IsNotWall()", "IsObstacle()", "IsNotObstacle()", "IsLeftWall()", "IsLeftObstacle()",
 		"IsNotLeftWall()", "IsNotLeftObstacle()", "IsRightWall()", "IsRightObstacle()", "IsNotRightWall()",
-		"IsNotRightObstacle()", "if", "then", "else", "while", "do", "end", "not" }
+		"IsNotRightObstacle()", "Continue()", "if", "then", "else", "while", "do", "end", "not" }
 		.Concat(new[] { "NORTH", "EAST", "SOUTH", "WEST" }.Select(d => "TurnTo(" + d + ")"))
 		.Concat(new[] { "LEFT", "RIGHT" }.Select(d => "Turn(" + d + ")"))
 		.Concat(new[] { "PUT", "TAKE" }.Select(d => "Do(" + d + ")"))

@@ -37,7 +37,7 @@ public class GlobalEditorData : MonoBehaviour {
 	public static bool isError;
 	public static string ErrorType = string.Empty;
 	public static string programState;
-	public static float robotSpeed;
+	public static float robotSpeed = 0.5f;
 	public static bool reset_at_home;
 	public static bool reset_scene;
 	public static bool cb_camera;
