@@ -25,10 +25,10 @@ public static class Program
 	{
 		string[] words = line.Trim().Split(' ');
 		string rest = string.Join(" ", words.Skip(1));
-		GameObject target = Engine.Objects.FirstOrDefault(o => o.name == (words[0] == "click" || words[0] == "show" ? rest : words.ElementAtOrDefault(1)) && (words[0] == "show" || o.activeInHierarchy));
+		string name = words[0] == "click" || words[0] == "show" ? rest : words.ElementAtOrDefault(1);
+		GameObject target = Engine.Objects.FirstOrDefault(o => o.name == name && (words[0] == "show" || o.activeInHierarchy));
 		string output = string.Empty;
-		if (!target && (words[0] == "click" || words[0] == "scroll" || words[0] == "send" || words[0] == "show"))
-			output = "no object: " + (words[0] == "send" || words[0] == "scroll" ? words.ElementAtOrDefault(1) : rest);
+		if (!target && words[0] != "key" && words[0] != "wait") output = "no object: " + name;
 		int frames = 1;
 		switch (words[0])
 		{
