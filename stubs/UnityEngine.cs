@@ -340,8 +340,9 @@ namespace UnityEngine
 			foreach (var c in Colliders().Where(c => !c.isTrigger && !c.Holds(origin)))
 			{
 				float near = 0, far = maxDistance;
-				if (Slab(origin.x, d.x, c.Min.x, c.Max.x, ref near, ref far) && Slab(origin.y, d.y, c.Min.y, c.Max.y, ref near, ref far)
-					&& Slab(origin.z, d.z, c.Min.z, c.Max.z, ref near, ref far) && near < hit.distance)
+				Vector3 min = c.Min, max = c.Max;
+				if (Slab(origin.x, d.x, min.x, max.x, ref near, ref far) && Slab(origin.y, d.y, min.y, max.y, ref near, ref far)
+					&& Slab(origin.z, d.z, min.z, max.z, ref near, ref far) && near < hit.distance)
 					hit = new RaycastHit { collider = c, distance = near };
 			}
 			return hit.collider != null;
