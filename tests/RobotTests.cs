@@ -144,14 +144,15 @@ public class RobotTests : GameTest
 	public void Settings_set_the_speed_and_reset_position_and_scene_on_Execute()
 	{
 		Do("send robot OnSelectionChange 0.25 sec.");
-		Run(0.35f, "MoveForward()", "Put()");
+		Run(0.35f, "MoveForward()", "Put()", "Left()");
 		Assert.Equal(1f, Position("robot").z);
-		Do("wait 0.5");
+		Do("wait 1");
 		var crate = GlobalEditorData.sceneItems.Single();
-		Do("send robot SetResetPosition true", "send robot SetResetScene true", "click btn_execute", "wait 1");
+		Do("send robot SetResetPosition true", "send robot SetResetScene true", "click btn_execute", "wait 1.5");
 		Assert.False(crate);
 		Assert.Single(GlobalEditorData.sceneItems);
 		Assert.Equal(1f, Position("robot").z);
+		Assert.Equal(270f, Yaw("robot"));
 		Assert.False(Waits());
 	}
 }

@@ -63,6 +63,7 @@ public class RobotCommands : MonoBehaviour {
 	public void ResetPosition() {
 		robot.transform.position = spawnPoint.position;
 		robot.transform.rotation = Quaternion.Euler(Vector3.zero);
+		final_Y_angle = 0;
 	}
 	
 	// Update is called once per frame
