@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -23,10 +24,15 @@ public class RobotTests : GameTest
 	[Fact]
 	public void Moves_go_one_cell_turn_the_wheels_and_stop_at_a_wall()
 	{
-		Run(0.3f, "MoveForward()", "MoveBackward()", "MoveBackward()", "MoveForward()", "MoveForward()", "MoveForward()", "MoveForward()");
+		Run(0.3f, "MoveForward()", "MoveBackward()", "MoveBackward()", "MoveForward()", "MoveForward()", "MoveForward()", "MoveForward()",
+			"TurnTo(SOUTH)", "MoveBackward()");
 		Assert.InRange(Position("robot").z, 0.1f, 0.9f);
 		Assert.NotEqual(0f, Find("wheel_back_L").transform.eulerAngles.x);
 		Do("wait 4");
+		Assert.Equal(new Vector3(0, 0, 2), Position("robot"));
+		Assert.True(Waits());
+		// Backing up looks behind: the wall there stops it.
+		Do("click btn_continue", "wait 1.5");
 		Assert.Equal(new Vector3(0, 0, 2), Position("robot"));
 		Assert.True(Waits());
 	}
@@ -84,10 +90,10 @@ public class RobotTests : GameTest
 	[Fact]
 	public void Moves_with_the_pen_down_paint_tiles_that_See_finds()
 	{
-		Run(4, "PenColor(RED)", "PenDown()", "MoveForward()", "PenColor(GREEN)", "MoveForward()", "PenUp()",
-			"TurnTo(SOUTH)", "if", "See(GREEN)", "then", "Right()", "end");
+		Run(5, "PenColor(RED)", "PenDown()", "MoveForward()", "PenColor(GREEN)", "MoveForward()", "PenUp()",
+			"TurnTo(SOUTH)", "if", "See(GREEN)", "then", "Right()", "end", "PenColor(WHITE)", "PenDown()", "MoveForward()");
 		var tiles = GlobalEditorData.sceneItems;
-		Assert.Equal(new[] { "COLOR_RED", "COLOR_GREEN" }, tiles.Select(t => t.tag));
+		Assert.Equal(new[] { "COLOR_RED", "COLOR_GREEN", "Untagged" }, tiles.Select(t => t.tag));
 		Assert.Equal(1f, tiles[1].transform.position.z);
 		Assert.Equal(270f, Yaw("robot"));
 	}
@@ -129,6 +135,12 @@ public class RobotTests : GameTest
 		Do("wait 0.1");
 		Assert.Equal("Info: [FF0000]Runtime ERROR[-]", Text("error_console"));
 		Assert.Contains("ERROR: LUA_ERRRUN", log);
+		// An error inside the program, after a command resumes it.
+		File.WriteAllText(Application.persistentDataPath + "/robot_program.lua", "function Program()\nLeft()\nFoo()\nend");
+		Do("click btn_execute", "wait 0.2");
+		Assert.Equal("", Text("error_console"));
+		Do("wait 1");
+		Assert.Equal("Info: [FF0000]Runtime ERROR[-]", Text("error_console"));
 	}
 
 	[Fact]

@@ -46,6 +46,8 @@ public class WorldTests : GameTest
 		Do("wait 1.5");
 		Assert.InRange(stopped, 120f, 150f);
 		Assert.Equal(stopped, Yaw("item_rotate"));
+		Do("send item_rotate StartOnSignal", "wait 2.1", "send item_rotate ReturnToStartPosition", "wait 2.1");
+		Assert.Equal(0f, Yaw("item_rotate"), 3);
 		Find("item_rotate").GetComponent<item_rotate>().atEndEvent = RotateEventMode.DESTROY;
 		Do("send item_rotate ReturnToStartPosition", "send item_rotate StartOnSignal", "wait 2.1");
 		Assert.Null(Find("item_rotate"));

@@ -40,9 +40,10 @@ public class FileIO : MonoBehaviour {
 			// folder.
 			path = Application.dataPath+"/"+filename;
 
-			// A missing file throws, and the reader is never closed.
+			// A missing file throws.
 			StreamReader reader = new StreamReader(path);
 			data=reader.ReadToEnd();
+			reader.Close();
 			
 			Debug.Log("Loading: "+path);
 			// "undefined" is the field's starting value, so reading that exact text counts as not
@@ -59,6 +60,7 @@ public class FileIO : MonoBehaviour {
 
 			StreamReader reader = new StreamReader(path);
 			data=reader.ReadToEnd();
+			reader.Close();
 			
 			Debug.Log("Loading: "+path);
 			if(data=="undefined"){

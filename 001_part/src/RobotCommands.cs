@@ -87,9 +87,10 @@ public class RobotCommands : MonoBehaviour {
 		// and does not resume the script.
 		if(busy){Debug.Log("ROBOT: Is busy");return;}
 		// A blocked move returns without calling EnableNextCommand, so the script gets no
-		// Continue() from this command.
-		if(_IsObstacle()!=false){return;}
-		if(_IsWall()!=false){return;}
+		// Continue() from this command. It looks into the cell the move goes to: behind the robot
+		// when it backs.
+		RaycastHit hit;
+		if(Physics.Raycast(eye_pos, eye_dir*step, out hit, 1.0f) && (hit.collider.gameObject.tag=="OBSTACLE" || hit.collider.gameObject.tag=="WALL")){return;}
 		
 		busy=true;
 		//MOVE ROBOT
@@ -124,12 +125,12 @@ public class RobotCommands : MonoBehaviour {
     		   GameObject paint_plane = (GameObject)Instantiate(colorPlane, targetPoint, Quaternion.identity);
 	           paint_plane.gameObject.renderer.material.color = color;
 	           GlobalEditorData.sceneItems.Add(paint_plane);
-	           //Add tag
-	           if(color.r>0)
+	           //Add tag: black and white paint keeps the prefab's tag
+	           if(color==Color.red)
 	           	 paint_plane.tag="COLOR_RED";
-	           if(color.g>0)
+	           if(color==Color.green)
 	              paint_plane.tag="COLOR_GREEN";
-	           if(color.b>0)
+	           if(color==Color.blue)
 	              paint_plane.tag="COLOR_BLUE";
 	       }
         }
@@ -504,7 +505,8 @@ public class RobotCommands : MonoBehaviour {
     	RaycastHit hit;
        if (Physics.Raycast(pos, -Vector3.up,out hit,1.0f)){
        	 print(hit.collider.name);
-          // This first Destroy removes whatever was hit, not only paint planes.
+          // Removes black and white paint, which keeps the prefab's tag; anything else hit stays.
+          if(hit.collider.gameObject.tag==colorPlane.tag)
           Destroy(hit.collider.gameObject);
           
           if(hit.collider.gameObject.tag=="COLOR_RED" ||

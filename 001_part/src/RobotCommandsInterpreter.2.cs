@@ -291,8 +291,10 @@ public partial class RobotCommandsInterpreter : LuaEngine {
 	end
 
 	function Continue()
-		coroutine.resume(co)
+		local resumed = ProgramState() == ""suspended""
+		local ok, msg = coroutine.resume(co)
 		__state__ = ProgramState()
+		if resumed and not ok then error(msg, 0) end
 	end
 ";
 	

@@ -66,7 +66,11 @@ public class item_rotate : MonoBehaviour {
 	
 	public void ReturnToStartPosition(){
 		rotation = initialAngles;
+		// The start angles are a pose, so whatever the mode they are turned to.
+		RotateMode mode = rotateMode;
+		rotateMode = RotateMode.ROTATE_TO;
 		Initialize();
+		rotateMode = mode;
 	}
 	
 	public void StopOnSignal(){
