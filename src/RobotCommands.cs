@@ -22,14 +22,14 @@ public class RobotCommands : MonoBehaviour {
 	private GameObject robot;
 	private bool busy=false;
 	/// <summary>
-	/// The eye ray starts eye_height above the robot's pivot and reaches eye__length along its
+	/// The eye ray starts eye_height above the robot's pivot and reaches eye_length along its
 	/// facing; Update keeps both current.
 	/// </summary>
-	private Vector3 eye_pos=new Vector3(0,0,0);
-	private Vector3 eye_dir=new Vector3(0,0,0);
+	private Vector3 eye_pos=Vector3.zero;
+	private Vector3 eye_dir=Vector3.zero;
 
 	public float exec_delay=0.5f;
-	private float eye__length=0.75f;
+	private float eye_length=0.75f;
 	private float eye_height=0.5f;
 	private bool isPenDown = false;
 	private bool isPenClean = false;
@@ -45,7 +45,7 @@ public class RobotCommands : MonoBehaviour {
 		if(robot!=null){
 		eye_pos=robot.transform.position;
 		eye_pos.y+=eye_height;
-		eye_dir=robot.transform.forward*eye__length;
+		eye_dir=robot.transform.forward*eye_length;
 		Gizmos.color=Color.red;
 		Gizmos.DrawRay(eye_pos,eye_dir);
 		}
@@ -73,7 +73,7 @@ public class RobotCommands : MonoBehaviour {
 		exec_delay=GlobalEditorData.robotSpeed;
 		eye_pos=robot.transform.position;
 		eye_pos.y+=eye_height;
-		eye_dir=robot.transform.forward*eye__length;
+		eye_dir=robot.transform.forward*eye_length;
 			
 	}
 	//RESPOND BUSY
@@ -139,8 +139,7 @@ public class RobotCommands : MonoBehaviour {
   //Test command NOT SEE
 	public bool cmd_NOTSEE(SeeEvent _event) {
 		// Uses cmd_SEE, so it also plays the short DummyEvent tween and resumes the script once.
-		bool detection = !cmd_SEE(_event);
-		return detection;
+		return !cmd_SEE(_event);
 	}
 
   //Test command SEE
@@ -204,7 +203,7 @@ public class RobotCommands : MonoBehaviour {
 	public void cmd_TURNTO(CompasDirection dir) {
 		// Unlike the other commands, this does not set busy while turning.
 		if(busy){return;}
-		Vector3 target = new Vector3 (0, 0, 0);
+		Vector3 target = Vector3.zero;
 		if (dir == CompasDirection.NORTH) {
 			target.y = 0;
 			final_Y_angle = target.y;
@@ -572,7 +571,6 @@ public class RobotCommands : MonoBehaviour {
         // Snaps x and z to whole numbers so float drift from tweens does not build up over many
         // moves; y is left as it is.
         int x = Mathf.RoundToInt(targetPoint.x);
-        int y = Mathf.RoundToInt(targetPoint.y);
         int z = Mathf.RoundToInt(targetPoint.z);
         targetPoint = new Vector3(x, targetPoint.y, z);
         robot.transform.position = targetPoint;
@@ -585,8 +583,7 @@ public class RobotCommands : MonoBehaviour {
         // Sets yaw from final_Y_angle, not the current rotation, so any overshoot in the tween is
         // removed.
         currAngle.y =  Mathf.RoundToInt(final_Y_angle);
-        Quaternion addQ = Quaternion.Euler(currAngle);
-        robot.transform.rotation = addQ;    
+        robot.transform.rotation = Quaternion.Euler(currAngle);
   }
 }
 

@@ -5,15 +5,15 @@ public class item_rotate : MonoBehaviour {
 	public bool enable = true;
 	public RotateEventMode atEndEvent;
 
-	public Vector3 rotation = new Vector3(0,0,0);
+	public Vector3 rotation = Vector3.zero;
 	public RotateMode rotateMode;
 	public float time = 10;
 	public iTween.EaseType timeLinecurve;
 	public iTween.LoopType loopType;
     public float loopDelay;
 	
-	private Vector3 initialAngles = new Vector3(0,0,0);
-	private Vector3 targetAngles = new Vector3(0,0,0);
+	private Vector3 initialAngles = Vector3.zero;
+	private Vector3 targetAngles = Vector3.zero;
 	
 	private void Initialize(){
 		if(enable){
