@@ -26,14 +26,14 @@ public static class Crypter
     {
         byte[] key = System.Text.Encoding.UTF8.GetBytes("12345678901234567890123456789012");
 
-        byte[] toEncryptArray = Convert.FromBase64String(toDecrypt);
+        byte[] toDecryptArray = Convert.FromBase64String(toDecrypt);
         RijndaelManaged rDel = new RijndaelManaged();
         rDel.Key = key;
         rDel.Mode = CipherMode.ECB;
         rDel.Padding = PaddingMode.PKCS7;
 
         ICryptoTransform cTransform = rDel.CreateDecryptor();
-        byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+        byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
 
         return System.Text.UTF8Encoding.UTF8.GetString(resultArray);
     }
