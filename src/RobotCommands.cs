@@ -410,8 +410,8 @@ public class RobotCommands : MonoBehaviour {
 
 		if(_event==DoEvent.TAKE){
 			if(_IsObstacle()){
-				// DestroyItemType also calls Continue(), so one TAKE can resume the script several
-				// times.
+				// DestroyItemType's Continue() comes while the program still runs and resumes
+				// nothing; the DummyEvent tween resumes the script.
 				this.DestroyItemType("OBSTACLE");
 				DummyEvent();
 			}
@@ -536,7 +536,8 @@ public class RobotCommands : MonoBehaviour {
     	  }
     	            
         }   
-        // Resumes the Lua script straight away, without any tween to wait for.
+        // Asks the Lua script to go on at once; called from a Take, whose program is still
+        // running, it resumes nothing.
         lua.DoStringWithErrorMSG("Continue()");
    }
 

@@ -14,7 +14,7 @@ public partial class Wait_3_seconds : MonoBehaviour
 
     public virtual void Start()
     {
-        // Time.time is truncated to whole seconds, so the wait can run up to one second longer.
+        // Time.time is truncated to whole seconds, so the wait can end up to one second sooner.
         this.current_time = (int) Time.time;
     }
 
